@@ -514,7 +514,7 @@ public class BaseViewUIForm : BaseUIForm
             // many entries.
             TechnologyType key = (TechnologyType)(i + 1);
             TechnologyNode value = currentTechnologystempPropertyValue[key];
-            TechnologyNode value1 = currentTechnologystempPropertyValue[key];
+            TechnologyNode value1 = nextTechnologystempPropertyValue[key];
             double d = value1.techNodeData.Consume;
             if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill0) != 0 &&
                 i == 0)
@@ -573,7 +573,7 @@ public class BaseViewUIForm : BaseUIForm
         {
             TechnologyType key = (TechnologyType)(i + 1);
             TechnologyNode value = currentTechnologystempPropertyValue[key];
-            TechnologyNode value1 = currentTechnologystempPropertyValue[key];
+            TechnologyNode value1 = nextTechnologystempPropertyValue[key];
             double d = value1.techNodeData.Consume;
             if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill0) != 0 &&
                 i == 0)
@@ -614,16 +614,14 @@ public class BaseViewUIForm : BaseUIForm
             else
             {
                 int x = (int)value.techNodeData.Level;
-                // The buff table is one flat list of 21 rows per technology; row x + 21*i - 1 is
-                // level x of technology i, so level 3 of technology 1 reads row 23. Level 0 is
-                // handled above, because it would index row 21*i - 1.
-                skill[i].text = ((TechnologySystem.Instance.TechDataConfigInfo[x + 21 * i - 1].Buff) / 100).ToString() + "%" + (value.techNodeData.Level == 20 ? "%" : "");
+                // The buff table is one flat list of 21 rows per technology; row x + 21*i is
+                // level x of technology i, so level 3 of technology 1 reads row 24.
+                skill[i].text = ((TechnologySystem.Instance.TechDataConfigInfo[x + 21 * i].Buff) / 100).ToString() + "%" + (value.techNodeData.Level == 20 ? "%" : "");
             }
 
             if (value.techNodeData.Level < 20)
             {
-                // value1 is read from TechnologySets, the same dictionary as value, not
-                // NextTechnologySets, so this buff text comes from the current node's data.
+                // value1 is the next level's node, so this buff text is the one the upgrade gives.
                 m_txtBuffs1[i].text = ((value1.techNodeData.Buff) / 100f).ToString("0") + "%";
             }
             else

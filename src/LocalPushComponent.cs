@@ -104,6 +104,14 @@ public class LocalPushComponent :GameFrameworkComponent
     }
     public static void NotificationMessage(string message,System.DateTime newDate,bool isRepeatDay)
     {
+        UnityEngine.iOS.LocalNotification localNotification = new UnityEngine.iOS.LocalNotification();
+        localNotification.fireDate = newDate;
+        localNotification.alertBody = message;
+        if (isRepeatDay)
+        {
+            localNotification.repeatInterval = UnityEngine.iOS.CalendarUnit.Day;
+        }
+        UnityEngine.iOS.NotificationServices.ScheduleLocalNotification(localNotification);
     }
     private void CleanNotification()
     {

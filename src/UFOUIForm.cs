@@ -188,14 +188,14 @@ public class UFOUIForm : BaseUIForm
     }
 
     /// <summary>
-    /// In the editor the reward is granted right away and the ad request is still sent, so it can
-    /// be granted twice there.
+    /// In the editor the reward is granted right away and no ad request is sent.
     /// </summary>
     public void OnClickedFreeGetAdmobButton()
     {
         if (Application.isEditor)
         {
             ExcuteAdmob();
+            return;
         }
         GameEntry.MyAdmobComponent.OnClickedRewardBasedVideoAdmobUFOButton(this);
     }
@@ -225,27 +225,27 @@ public class UFOUIForm : BaseUIForm
     }
 
     /// <summary>
-    /// m_showSpeed is set before the balance check, so it stays set even when the purchase fails.
+    /// m_showSpeed is set only when the diamonds were paid.
     /// </summary>
     public void OnClickedDiamondButton()
     {
-        switch (random)
-        {
-            case 2:
-                m_showSpeed = true;
-                break;
-            case 3:
-                m_showSpeed = true;
-                break;
-            case 0:
-            case 1:
-            case 4:
-                break;
-        }
-
         // Costs 3 diamonds; with fewer, nothing is granted and the popup stays open.
         if (ArchiveManager.Diamonds >= 3)
         {
+            switch (random)
+            {
+                case 2:
+                    m_showSpeed = true;
+                    break;
+                case 3:
+                    m_showSpeed = true;
+                    break;
+                case 0:
+                case 1:
+                case 4:
+                    break;
+            }
+
             ArchiveManager.Diamonds -= 3;
 
             MainUIForm.Current?.UpdateMoney();

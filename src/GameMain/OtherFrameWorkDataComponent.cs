@@ -896,9 +896,9 @@ namespace GameMain
 
             if (path.Contains("."))
             {
-                // The suffix starts after the first dot, so "a.b.png" gives "b.png". With no dot,
+                // The suffix starts after the last dot, so "a.b.png" gives "png". With no dot,
                 // the result is null.
-                int num = path.IndexOf('.');
+                int num = path.LastIndexOf('.');
 
                 tempStr = path.Substring(num + 1);
             }
@@ -1148,6 +1148,8 @@ namespace GameMain
         /// </summary>
         public void StopCountDown()
         {
+            StopCoroutine("BossBattleCountDown");
+            IsStartBossBattleCountDown = false;
         }
 
 
