@@ -8,13 +8,14 @@ using UnityGameFramework.Runtime;
 /// </summary>
 public abstract class AdNetworkComponent : GameFrameworkComponent
 {
-    protected abstract void ShowRewardedVideo(System.Action onRewarded);
-
-    protected abstract void ShowInterstitial();
+    /// <summary>
+    /// The network's SDK.
+    /// </summary>
+    protected abstract Ads.AdNetwork Sdk { get; }
 
     private void ShowRewardedVideo(object sender)
     {
-        ShowRewardedVideo(() => Reward(sender));
+        Sdk.ShowRewardedVideo(() => Reward(sender));
     }
 
     private void Reward(object sender)
@@ -29,7 +30,7 @@ public abstract class AdNetworkComponent : GameFrameworkComponent
         }
     }
 
-    public void OnClickedTriggerUIInterstitialAdmobButton(GameObject go) => ShowInterstitial();
+    public void OnClickedTriggerUIInterstitialAdmobButton(GameObject go) => Sdk.ShowInterstitial();
     public void OnClickedSuperMineResultAdmobButton(object sender) => ShowRewardedVideo(sender);
     public void OnClickedAdmobBuyCarFreeUpGraderButton(object sender) => ShowRewardedVideo(sender);
     public void OnClickedAdmobFreeCarFreeUpGraderButton(object sender) => ShowRewardedVideo(sender);
@@ -46,24 +47,4 @@ public abstract class AdNetworkComponent : GameFrameworkComponent
     public void OnClickedRewardBasedVideoAdmobDiscountButton(object sender) => ShowRewardedVideo(sender);
     public void OnClickedRewardBasedVideoAdmobBoxButton(object sender) => ShowRewardedVideo(sender);
     public void OnClickedRewardBasedVideoAdmobUFOButton(object sender) => ShowRewardedVideo(sender);
-}
-
-/// <summary>
-/// Google's ads.
-/// </summary>
-public class GoogleAdmobComponent : AdNetworkComponent
-{
-    protected override void ShowRewardedVideo(System.Action onRewarded) => GoogleMobileAds.Api.GoogleAds.ShowRewardedVideo(onRewarded);
-
-    protected override void ShowInterstitial() => GoogleMobileAds.Api.GoogleAds.ShowInterstitial();
-}
-
-/// <summary>
-/// Facebook's ads.
-/// </summary>
-public class FaceBookComponent : AdNetworkComponent
-{
-    protected override void ShowRewardedVideo(System.Action onRewarded) => AudienceNetwork.FacebookAds.ShowRewardedVideo(onRewarded);
-
-    protected override void ShowInterstitial() => AudienceNetwork.FacebookAds.ShowInterstitial();
 }

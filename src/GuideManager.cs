@@ -14,11 +14,3 @@ public class GuideManager : MonoBehaviour
         instance = this;
     }
 }
-
-/// <summary>
-/// The super mine's guide.
-/// </summary>
-public class SuperMineGuideTip : MonoBehaviour
-{
-    public static bool IsGuide;
-}

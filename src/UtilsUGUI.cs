@@ -12,11 +12,3 @@ public static class UtilsUGUI
         go.GetComponent<Button>().onClick.AddListener(() => action(go));
     }
 }
-
-/// <summary>
-/// A button's number.
-/// </summary>
-public class DBtn : MonoBehaviour
-{
-    public int id;
-}

@@ -11,9 +11,9 @@ public class AdTests : GameTest
         var buttons = typeof(AdmobComponent).GetMethods().Where(m => m.Name.StartsWith("OnClicked")).ToList();
         Assert.Equal(17, buttons.Count);
         foreach (var button in buttons) button.Invoke(GameMain.GameEntry.MyAdmobComponent, new object[] { null });
-        Assert.Equal(16, GoogleMobileAds.Api.GoogleAds.Shown.Count(s => s == "rewarded video"));
-        Assert.Equal(1, GoogleMobileAds.Api.GoogleAds.Shown.Count(s => s == "interstitial"));
-        Assert.Empty(AudienceNetwork.FacebookAds.Shown);
+        Assert.Equal(16, Ads.AdNetwork.Google.Shown.Count(s => s == "rewarded video"));
+        Assert.Equal(1, Ads.AdNetwork.Google.Shown.Count(s => s == "interstitial"));
+        Assert.Empty(Ads.AdNetwork.Facebook.Shown);
     }
 
     [Fact]
@@ -26,7 +26,7 @@ public class AdTests : GameTest
         Run("wait 7");
         UFOUIForm.Instance.random = 4;
         Run("click m_btnFreeGetAdmob");
-        Assert.Equal(new[] { "rewarded video" }, AudienceNetwork.FacebookAds.Shown);
+        Assert.Equal(new[] { "rewarded video" }, Ads.AdNetwork.Facebook.Shown);
         Assert.Equal(15, ArchiveManager.Diamonds);
         Assert.False(Shown(nameof(UFOUIForm)));
     }
@@ -42,7 +42,7 @@ public class AdTests : GameTest
         Assert.True(Data.TriggerUIAdmobCD);
         Data.UIInterstitialAdmobChance = 1f;
         Run("click m_btnBase");
-        Assert.Equal(new[] { "interstitial" }, GoogleMobileAds.Api.GoogleAds.Shown);
+        Assert.Equal(new[] { "interstitial" }, Ads.AdNetwork.Google.Shown);
         Assert.False(Data.TriggerUIAdmobCD);
         Assert.True(Shown(nameof(BaseViewUIForm)));
     }
@@ -59,7 +59,7 @@ public class AdTests : GameTest
         Purchasing.Store.Grant(IAPComponent.VIPSubscription);
         Data.UIInterstitialAdmobChance = 1f;
         Run("click m_btnBase");
-        Assert.Empty(GoogleMobileAds.Api.GoogleAds.Shown);
+        Assert.Empty(Ads.AdNetwork.Google.Shown);
         Assert.True(Data.TriggerUIAdmobCD);
     }
 
@@ -75,7 +75,7 @@ public class AdTests : GameTest
         Assert.True(Shown(nameof(AppraisUIForm)));
         Assert.False(Shown(nameof(GetUIForm)));
         Assert.False(Data.TriggerUIAdmobCD);
-        Assert.Empty(GoogleMobileAds.Api.GoogleAds.Shown);
+        Assert.Empty(Ads.AdNetwork.Google.Shown);
         Run("click m_btnAppraise");
         Assert.True(Data.HasStoreAppraise);
         Assert.False(Shown(nameof(AppraisUIForm)));

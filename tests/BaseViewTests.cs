@@ -93,7 +93,7 @@ public class BaseViewTests : GameTest
     {
         Open("{\"Coin\": \"150\"}");
         Run("click m_btnDiscounts1");
-        Assert.Equal(new[] { "rewarded video" }, GoogleMobileAds.Api.GoogleAds.Shown);
+        Assert.Equal(new[] { "rewarded video" }, Ads.AdNetwork.Google.Shown);
         Assert.Equal("150", Text("costText1"));
         Assert.Equal("200", Text("costText0"));
         Assert.True(BaseAdmobController.Instance.m_goDiscounts[1].activeSelf);

@@ -24,8 +24,8 @@ public abstract class GameTest : IDisposable
         SuperMineGuideTip.IsGuide = false;
         OtherFrameWorkDataComponent.BaseUpgradeAdmobType = BaseUpgradeAdmob.None;
         Purchasing.Store.Clear();
-        GoogleMobileAds.Api.GoogleAds.Shown.Clear();
-        AudienceNetwork.FacebookAds.Shown.Clear();
+        Ads.AdNetwork.Google.Shown.Clear();
+        Ads.AdNetwork.Facebook.Shown.Clear();
         AppsFlyerSDK.AppsFlyer.Events.Clear();
         Umeng.Analytics.Reports.Clear();
         LocalNotification.Scheduled.Clear();

@@ -113,7 +113,7 @@ public class SaucerTests : GameTest
         UFOUIForm.Instance.random = 4;
         Run("editor on", "click m_btnFreeGetAdmob");
         Assert.Equal(15, ArchiveManager.Diamonds);
-        Assert.Empty(GoogleMobileAds.Api.GoogleAds.Shown);
+        Assert.Empty(Ads.AdNetwork.Google.Shown);
         Assert.True(Shown("m_goDiamond"));
     }
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A button's number.
+/// </summary>
+public class DBtn : MonoBehaviour
+{
+    public int id;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A panel that the timed events close.
+/// </summary>
+public class ShopUIForm : PanelUIForm<ShopUIForm>
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The super mine's guide.
+/// </summary>
+public class SuperMineGuideTip : MonoBehaviour
+{
+    public static bool IsGuide;
+}
