@@ -55,7 +55,7 @@ public static class Program
                 Engine.Trigger(target, bullet.AddComponent<BoxCollider>());
                 Engine.Frame();
                 break;
-            case "wait": Engine.Run(float.Parse(arg)); break;
+            case "wait": Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
             case "focus": Engine.Focus(arg == "on"); Engine.Frame(); break;
             case "pause": Engine.Pause(arg == "on"); Engine.Frame(); break;
             case "scene": SceneManager.LoadScene(arg); Engine.Frame(); break;

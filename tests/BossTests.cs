@@ -16,7 +16,7 @@ public class BossTests : GameTest
         float left = Data.BossBattleSceneCountTime;
         Assert.InRange(left, 120f, 240f);
         Data.CloseAllUIForm();
-        Run("wait " + (left - 0.5f));
+        Run("wait " + (left - 0.5f).ToString(System.Globalization.CultureInfo.InvariantCulture));
         Assert.False(PlayerController.InBossScene);
         Run("wait 1");
         Assert.True(PlayerController.InBossScene);

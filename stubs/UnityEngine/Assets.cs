@@ -24,9 +24,7 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect, name = texture.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture.name };
     }
 
     public class Font : Object { }
@@ -43,7 +41,7 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
         /// <summary>The folder that stands for the build's Resources: Resources/ beside the program.</summary>
-        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object => Load(path) as T;
 

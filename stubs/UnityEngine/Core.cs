@@ -17,7 +17,7 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None, Space, Escape, A, Alpha1, Alpha2, Alpha3 }
+    public enum KeyCode { Space, A, Alpha1, Alpha2, Alpha3 }
 
     public static class Input
     {
@@ -37,15 +37,15 @@ namespace UnityEngine
     public static class Application
     {
         public static bool isEditor => Engine.IsEditor;
-        public static string identifier { get; set; } = "com.example.idleminer";
+        public static string identifier => "com.example.idleminer";
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }
 
     public static class Screen
     {
-        public static int width { get; set; } = 720;
-        public static int height { get; set; } = 1280;
+        public static int width => 720;
+        public static int height => 1280;
     }
 
     public static class Random
