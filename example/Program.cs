@@ -52,6 +52,7 @@ public static class Program
                 var target = Find(parts[0]);
                 if (target == null) { Console.WriteLine("no active object " + parts[0]); break; }
                 var bullet = new GameObject("Bullet") { tag = parts[1] };
+                bullet.transform.SetParent(target.transform);
                 Engine.Trigger(target, bullet.AddComponent<BoxCollider>());
                 Engine.Frame();
                 break;
