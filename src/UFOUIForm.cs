@@ -225,27 +225,27 @@ public class UFOUIForm : BaseUIForm
     }
 
     /// <summary>
-    /// m_showSpeed is set only when the diamonds were paid.
+    /// m_showSpeed is set only when the diamonds can pay for the reward.
     /// </summary>
     public void OnClickedDiamondButton()
     {
+        switch (ArchiveManager.Diamonds >= 3 ? random : -1)
+        {
+            case 2:
+                m_showSpeed = true;
+                break;
+            case 3:
+                m_showSpeed = true;
+                break;
+            case 0:
+            case 1:
+            case 4:
+                break;
+        }
+
         // Costs 3 diamonds; with fewer, nothing is granted and the popup stays open.
         if (ArchiveManager.Diamonds >= 3)
         {
-            switch (random)
-            {
-                case 2:
-                    m_showSpeed = true;
-                    break;
-                case 3:
-                    m_showSpeed = true;
-                    break;
-                case 0:
-                case 1:
-                case 4:
-                    break;
-            }
-
             ArchiveManager.Diamonds -= 3;
 
             MainUIForm.Current?.UpdateMoney();
