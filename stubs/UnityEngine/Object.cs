@@ -49,7 +49,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -116,7 +115,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public bool CompareTag(string t) => gameObject.CompareTag(t);
     }
@@ -220,17 +218,14 @@ namespace UnityEngine
         internal bool done;
         internal float waitUntil;
         internal int frame = -1;
-        internal Coroutine waitFor;
 
-        /// <summary>Runs the routine to its next yield, once a frame at most, when what it waits for is over.</summary>
+        /// <summary>Runs the routine to its next yield, once a frame at most, when its wait is over.</summary>
         internal void Step()
         {
-            if (done || frame == Time.frameCount || Time.time < waitUntil || (waitFor != null && !waitFor.done)) return;
+            if (done || frame == Time.frameCount || Time.time < waitUntil) return;
             frame = Time.frameCount;
-            waitFor = null;
             if (!routine.MoveNext()) { done = true; return; }
             if (routine.Current is WaitForSeconds w) waitUntil = Time.time + w.seconds;
-            waitFor = routine.Current as Coroutine;
         }
     }
 
