@@ -88,6 +88,8 @@ public class BossTests : GameTest
         Assert.False(Data.ExcuteBossBattle);
         Assert.False(Data.BeginEnterBossBattleScene);
         Assert.False(PlayerController.InBossScene);
+        Assert.NotNull(Boss);
+        Run("wait 0.1");
         Assert.Null(Boss);
         Run("wait 251");
         Assert.True(PlayerController.InBossScene);

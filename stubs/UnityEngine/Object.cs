@@ -163,7 +163,7 @@ namespace UnityEngine
         {
             if (!gameObject.activeInHierarchy)
             {
-                Debug.LogError($"Coroutine couldn't be started because the game object '{name}' is inactive!");
+                Debug.LogError($"Coroutine couldn't be started because the game object '{gameObject.name}' is inactive!");
                 return null;
             }
             var c = new Coroutine { routine = routine, name = name };
