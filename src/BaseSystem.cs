@@ -165,7 +165,23 @@ public class BaseSystem : Singleton<BaseSystem>
         ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, "-" + cost);
         MainUIForm.Current?.UpdateMoney();
         GameEntry.OtherData.TotalBaseUpgradeTime = baseSysData.UpgradeTime;
-        TimerCtrl.Instance.AddTimer(BaseUpTimer, baseSysData.UpgradeTime);
+        StartBaseUpgradeTimer(baseSysData.UpgradeTime);
+    }
+
+    /// <summary>
+    /// Runs on an upgrade that was under way when the game last stopped; its cost was taken then.
+    /// </summary>
+    public void ResumeBaseUpgrade()
+    {
+        if (GameEntry.OtherData.CurretBaseUpgradeTime > 0f)
+        {
+            StartBaseUpgradeTimer(GameEntry.OtherData.CurretBaseUpgradeTime);
+        }
+    }
+
+    void StartBaseUpgradeTimer(float seconds)
+    {
+        TimerCtrl.Instance.AddTimer(BaseUpTimer, seconds);
         GameEntry.OtherData.StartCoroutine(BaseUpgrading());
     }
 
@@ -175,15 +191,19 @@ public class BaseSystem : Singleton<BaseSystem>
     IEnumerator BaseUpgrading()
     {
         OtherFrameWorkDataComponent data = GameEntry.OtherData;
-        BaseViewUIForm view = BaseViewUIForm.Current;
         while ((data.CurretBaseUpgradeTime = TimerCtrl.Instance.GetTimer(BaseUpTimer)) > 0f)
         {
-            view.countDowm.gameObject.SetActive(true);
-            view.bar.localScale = new Vector3(1f - data.CurretBaseUpgradeTime / data.TotalBaseUpgradeTime, 1f, 1f);
-            view.countDowmText.text = data.GetHMSTime(data.CurretBaseUpgradeTime);
+            // After a restart the base view is made only when it is first opened.
+            BaseViewUIForm view = BaseViewUIForm.Current;
+            if (view != null)
+            {
+                view.countDowm.gameObject.SetActive(true);
+                view.bar.localScale = new Vector3(1f - data.CurretBaseUpgradeTime / data.TotalBaseUpgradeTime, 1f, 1f);
+                view.countDowmText.text = data.GetHMSTime(data.CurretBaseUpgradeTime);
+            }
             yield return 0;
         }
-        view.countDowm.gameObject.SetActive(false);
+        BaseViewUIForm.Current?.countDowm.gameObject.SetActive(false);
         currentBaseLv++;
         EventMgr.Ins.DispatchCoreEvent(CoreEventId.BaseUpgradeComplete, new object[] { currentBaseLv });
     }

@@ -80,6 +80,18 @@ public class BaseViewTests : GameTest
     }
 
     [Fact]
+    public void BaseUpgradeUnderWayRunsOnAfterARestart()
+    {
+        Open("{\"Coin\": \"10000\", \"TechLv0\": 5, \"TechLv1\": 5, \"TechLv2\": 5, \"TotalBaseUpgradeTime\": 60, \"CurretBaseUpgradeTime\": 55}");
+        Assert.True(Shown("countDowm"));
+        Assert.Equal("00:00:53", Text("countDowmText"));
+        Run("click upgradeBtn", "wait 54");
+        Assert.Equal("10000", ArchiveManager.Coin);
+        Assert.Equal(2, BaseSystem.Instance.currentBaseLv);
+        Assert.Equal(0f, Data.CurretBaseUpgradeTime);
+    }
+
+    [Fact]
     public void EditorKeyAUpgradesTheBase()
     {
         Open("{\"Coin\": \"50000\"}");

@@ -36,6 +36,7 @@ namespace GameMain
             OtherData.StartCountDown();
             OtherData.StartExcuteUFO();
             OtherData.StartExcuteTriggerUIInterstitialAdmob();
+            BaseSystem.Instance.ResumeBaseUpgrade();
             UIManager.GetInstance().ShowUIForms(nameof(MainUIForm));
         }
 
