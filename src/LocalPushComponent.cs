@@ -41,7 +41,7 @@ public class LocalPushComponent :GameFrameworkComponent
         // Repeated loss of focus would otherwise stack reminders, so every run starts from an
         // empty schedule.
         System.DateTime NowTime = System.DateTime.Now;
-        int fillUpHour = NowTime.Hour;
+        int fillUpHour = NowTime.Hour + 3;
         string allMoney = "0";
         string money = "0";
         // 10800 is the seconds in three hours, matching the 10800000 ms step per reminder, so
@@ -59,8 +59,8 @@ public class LocalPushComponent :GameFrameworkComponent
             {
                 fillUpHour -= 24;
             }
-            // Hours 0 to 6 get no reminder. The hour checked is the start hour plus 3 per earlier
-            // step. Leaving at 22 checks 22, 1, 4, then 7.
+            // Hours 0 to 6 get no reminder. The hour checked is the one the reminder fires at, 3
+            // hours per step after the start. Leaving at 22 checks 1, 4, then 7.
             if (fillUpHour > 6 && fillUpHour < 24)
             {
 

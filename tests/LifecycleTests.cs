@@ -34,7 +34,7 @@ public class LifecycleTests : GameTest
         Start();
         int hour = DateTime.Now.Hour;
         Run("focus off");
-        var expected = Enumerable.Range(1, 24).Where(i => (hour + 3 * (i - 1)) % 24 > 6).ToList();
+        var expected = Enumerable.Range(1, 24).Where(i => (hour + 3 * i) % 24 > 6).ToList();
         Assert.Equal(expected, LocalNotification.Scheduled.Select(n => n.Id));
         var last = LocalNotification.Scheduled.Last();
         Assert.Equal(10800000L * last.Id, last.DelayMs);

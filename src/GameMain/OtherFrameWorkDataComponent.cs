@@ -550,14 +550,12 @@ namespace GameMain
         {
             set
             {
-                // This shares the key "IsUnlockTimeProp" with IsShowTimePropTip, so writing either
-                // property changes what both of them read.
-                PlayerPrefs.SetInt("IsUnlockTimeProp", value);
+                PlayerPrefs.SetInt("TimePropShowTipCount", value);
             }
             get
             {
-                //是否解锁时间道具
-                return PlayerPrefs.GetInt("IsUnlockTimeProp", 0);
+                //时间提示次数
+                return PlayerPrefs.GetInt("TimePropShowTipCount", 0);
             }
         }
 
@@ -568,13 +566,12 @@ namespace GameMain
         {
             set
             {
-                // This uses the same key as TimePropShowTipCount.
-                PlayerPrefs.SetInt("IsUnlockTimeProp", value);
+                PlayerPrefs.SetInt("IsShowTimePropTip", value);
             }
             get
             {
-                //是否解锁时间道具
-                return PlayerPrefs.GetInt("IsUnlockTimeProp", 0);
+                //是否显示时间提示
+                return PlayerPrefs.GetInt("IsShowTimePropTip", 0);
             }
         }
 
@@ -1693,14 +1690,14 @@ namespace GameMain
         /// <param name="pageName"></param>
         private bool JudgeHaveApp(string pageName)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            using AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            using AndroidJavaObject currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
             //获得PackageManager对象
-            AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
+            using AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 
             //得到应用列表
-            AndroidJavaObject appLiset = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
+            using AndroidJavaObject appLiset = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
 
             //获得已安装应用的数量
             int count = appLiset.Call<int>("size");
@@ -1709,7 +1706,8 @@ namespace GameMain
             for (int i = 0; i < count; i++)
             {
                 // 逐条判断
-                string appInfo = appLiset.Call<AndroidJavaObject>("get", i).Get<string>("packageName");
+                using AndroidJavaObject app = appLiset.Call<AndroidJavaObject>("get", i);
+                string appInfo = app.Get<string>("packageName");
                 if (appInfo.CompareTo(pageName) == 0)
                 {
                     return true;

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : System.IDisposable
     {
         public string className { get; }
         public object[] args { get; }
@@ -34,6 +34,8 @@ namespace UnityEngine
             StartedActivities.Add((AndroidJavaObject)args[0]);
             Debug.Log("startActivity " + args[0]);
         }
+
+        public void Dispose() { }
 
         public override string ToString() =>
             className + "(" + string.Join(", ", args.Select(a => a?.ToString())) + ")";
