@@ -187,7 +187,7 @@ public class BaseViewUIForm : BaseUIForm
             // _SetAirship.
             for (int i = 0; i < AirShips.Count; i++)
             {
-                AirShips[i].gameObject.SetActive(false);
+                AirShips[i].SetActive(false);
             }
         }
         RefreshTechnologyInformation();
@@ -261,7 +261,7 @@ public class BaseViewUIForm : BaseUIForm
         s.Append(transform.DOScale(1, .25f));
 
         // 进入基地升级资格，按钮都显示出来。
-        this.allBtn.gameObject.SetActive(true);
+        this.allBtn.SetActive(true);
 
         switch (state)
         {
@@ -322,7 +322,7 @@ public class BaseViewUIForm : BaseUIForm
         {
             // Keeps the right cap on the end of the countdown fill: scale 0 puts it at -187.5 and
             // scale 1 at 203.5.
-            barRight.transform.localPosition = new Vector3(391 * bar.transform.localScale.x - 187.5f, 0);
+            barRight.localPosition = new Vector3(391 * bar.localScale.x - 187.5f, 0);
         }
 
         #region 滑动事件
@@ -606,14 +606,14 @@ public class BaseViewUIForm : BaseUIForm
 
             string level = $" {value.techNodeData.Level.ToString()}";
             names[i].text = value.techNodeData.Level.ToString();
-            m_goArrows[i].gameObject.SetActive(true);
+            m_goArrows[i].SetActive(true);
             if (value.techNodeData.Level == 0)
             {
                 skill[i].text = "0";
             }
             else
             {
-                int x = (int)value.techNodeData.Level;
+                int x = value.techNodeData.Level;
                 // The buff table is one flat list of 21 rows per technology; row x + 21*i is
                 // level x of technology i, so level 3 of technology 1 reads row 24.
                 skill[i].text = ((TechnologySystem.Instance.TechDataConfigInfo[x + 21 * i].Buff) / 100).ToString() + "%" + (value.techNodeData.Level == 20 ? "%" : "");
@@ -627,7 +627,7 @@ public class BaseViewUIForm : BaseUIForm
             else
             {
                 m_txtBuffs1[i].text = "";
-                m_goArrows[i].gameObject.SetActive(false);
+                m_goArrows[i].SetActive(false);
             }
 
             bool canUpgrade = GameMain.GameEntry.OtherData.CompareCoin(money);
@@ -679,7 +679,7 @@ public class BaseViewUIForm : BaseUIForm
     void NotificationToSystemCenter(int id)
     {
         // Sends the current level. This event is dispatched before the bar refresh in UpdateBar.
-        int _level = (int)TechnologySystem.Instance.TechnologySets[(TechnologyType)(id + 1)].techNodeData.Level;
+        int _level = TechnologySystem.Instance.TechnologySets[(TechnologyType)(id + 1)].techNodeData.Level;
         object[] parameters = { (TechnologyType)(id + 1), _level };
         EventMgr.Ins.DispatchCoreEvent(CoreEventId.TechnologyLevelUp, parameters);
         MainUIForm.Current?.UpdateMoney();

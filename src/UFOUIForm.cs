@@ -72,9 +72,9 @@ public class UFOUIForm : BaseUIForm
         random = -1;
         m_imageCar.gameObject.SetActive(false);
         m_goRewardEffect.SetActive(false);
-        m_goGetRewardPanel.gameObject.SetActive(false);
+        m_goGetRewardPanel.SetActive(false);
         m_cgMask.gameObject.SetActive(true);
-        m_goBottomMask.gameObject.SetActive(true);
+        m_goBottomMask.SetActive(true);
         for (int i = 0; i < m_goRewards.Length; i++)
         {
             m_goRewards[i].SetActive(false);
@@ -121,7 +121,7 @@ public class UFOUIForm : BaseUIForm
     {
         m_random = random;
         m_cgMask.gameObject.SetActive(true);
-        m_goBottomMask.gameObject.SetActive(true);
+        m_goBottomMask.SetActive(true);
         var time = 1f;
         var percent = 0f;
         var startTime = Time.time;
@@ -156,7 +156,7 @@ public class UFOUIForm : BaseUIForm
         }
         m_cgTip.gameObject.SetActive(false);
 
-        m_goGetRewardPanel.gameObject.SetActive(true);
+        m_goGetRewardPanel.SetActive(true);
         time = 0.2f;
         percent = 0f;
         startTime = Time.time;
@@ -170,7 +170,7 @@ public class UFOUIForm : BaseUIForm
 
         // The bottom mask stays on until the panel is fully scaled, which keeps the buttons
         // blocked during the animation.
-        m_goBottomMask.gameObject.SetActive(false);
+        m_goBottomMask.SetActive(false);
 
         if (random)
         {

@@ -6,7 +6,7 @@ public class UmengAndroidLifeCycleCallBack : MonoBehaviour {
     //透传方式的回调Awake，下面的方法必须实现
     void Awake() {
         // The object survives scene loads, so pause and resume keep being reported in every scene.
-        DontDestroyOnLoad(transform.gameObject);
+        DontDestroyOnLoad(gameObject);
     }
 
 

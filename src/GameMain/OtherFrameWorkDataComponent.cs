@@ -615,7 +615,7 @@ namespace GameMain
             {
                 TechnologyNode node = Singleton<TechnologySystem>.Instance.TechnologySets[TechnologyType.SuperMineProfitability];
                 // This uses the same ten-thousandths scale. A Buff of 2000 gives 0.2.
-                return (double)node.techNodeData.Buff / 10000d;
+                return node.techNodeData.Buff / 10000d;
             }
         }
 
@@ -1552,8 +1552,8 @@ namespace GameMain
             TechnologyNode nextNode = NextTechnologySets[type];
             // Buff is stored in ten-thousandths. A Buff of 12000 gives 1.2, and a Buff of 10000
             // gives 1.0.
-            startValue = (double)node.techNodeData.Buff / 10000d;
-            endValue = (double)nextNode.techNodeData.Buff / 10000d;
+            startValue = node.techNodeData.Buff / 10000d;
+            endValue = nextNode.techNodeData.Buff / 10000d;
         }
         #endregion
 

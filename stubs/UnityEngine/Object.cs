@@ -47,7 +47,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform { get; }
-        public GameObject gameObject => this;
 
         public GameObject(string name)
         {
