@@ -604,7 +604,6 @@ public class BaseViewUIForm : BaseUIForm
             }
             string money = Unit2String.UnitToString(d, Unit2String.UType(value1.techNodeData.IncomeUnit));
 
-            string level = $" {value.techNodeData.Level.ToString()}";
             names[i].text = value.techNodeData.Level.ToString();
             m_goArrows[i].SetActive(true);
             if (value.techNodeData.Level == 0)
@@ -870,8 +869,7 @@ public class BaseViewUIForm : BaseUIForm
             var airshipstring = $"airship_00{i + 1}";
             if (GameMain.GameEntry.OtherData[airshipstring] != null)
             {
-                GameObject f_goObject = null;
-                f_goObject = Instantiate(GameMain.GameEntry.OtherData[airshipstring] as GameObject);
+                GameObject f_goObject = Instantiate(GameMain.GameEntry.OtherData[airshipstring] as GameObject);
                 f_goObject.transform.SetParent(showShip.transform.parent);
                 f_goObject.transform.localPosition = Vector3.up * 2;
                 f_goObject.transform.localRotation = Quaternion.identity;

@@ -40,8 +40,7 @@ public class LocalPushComponent :GameFrameworkComponent
 
         // Repeated loss of focus would otherwise stack reminders, so every run starts from an
         // empty schedule.
-        System.DateTime NowTime = System.DateTime.Now;
-        int fillUpHour = NowTime.Hour + 3;
+        int fillUpHour = System.DateTime.Now.Hour + 3;
         string allMoney = "0";
         string money = "0";
         // 10800 is the seconds in three hours, matching the 10800000 ms step per reminder, so
@@ -63,11 +62,6 @@ public class LocalPushComponent :GameFrameworkComponent
             // hours per step after the start. Leaving at 22 checks 1, 4, then 7.
             if (fillUpHour > 6 && fillUpHour < 24)
             {
-
-
-                int quan = index;
-
-
                 string message = CustomParseLanguage.GetLanguage("It has been {0} hours since you left the game.");
                 string title = CustomParseLanguage.GetLanguage("Dear Captain, your mining carts have generated {0} profit, collect it now！");
                 allMoney = "0";
@@ -79,11 +73,11 @@ public class LocalPushComponent :GameFrameworkComponent
                 }
         
                 string unit2String = Unit2String.StringToUnit(allMoney, false);
-                message = string.Format(message, 3*quan);
+                message = string.Format(message, 3*index);
                 title = string.Format(title, unit2String);
                 Debug.Log("注册推送:"+message+":"+title);
 
-                LocalNotification.SendNotification(quan,(10800000*quan), message, title, new Color32(0xff, 0x44, 0x44, 255), true, true, true, "", null, "default", new LocalNotification.Action[0]);
+                LocalNotification.SendNotification(index,(10800000*index), message, title, new Color32(0xff, 0x44, 0x44, 255), true, true, true, "", null, "default", new LocalNotification.Action[0]);
 
             }
             fillUpHour += 3;

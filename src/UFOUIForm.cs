@@ -270,7 +270,6 @@ public class UFOUIForm : BaseUIForm
         m_goRewardEffect.SetActive(true);
         random = Random.Range(0, 5);
         m_goRewards[random].SetActive(true);
-        m_goRewardEffect.SetActive(true);
         if (random == 4)
         {
             var txt = CustomParseLanguage.GetLanguage("Congratulations on getting {0} diamonds");
@@ -293,8 +292,8 @@ public class UFOUIForm : BaseUIForm
                         GetAnimationManager.instance.GetCoinAnimation();
                         break;
                     case 1:
-                        // 10*5*6 = 300 seconds, so 5 minutes of timed income.
-                        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(10 * 5 * 6, false));
+                        // 5 minutes of timed income.
+                        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(5 * 60, false));
                         GetAnimationManager.instance.GetCoinAnimation();
                         break;
                     case 2:

@@ -647,9 +647,7 @@ namespace GameMain
             }
             get
             {
-                float time = PlayerPrefs.GetFloat("SuperMineDoubleSpeedCountDownTime", 0f);
-
-                return time;
+                return PlayerPrefs.GetFloat("SuperMineDoubleSpeedCountDownTime", 0f);
             }
         }
 
@@ -889,18 +887,16 @@ namespace GameMain
         public string GetAssetSuffix(string path)
         {
             path = GetAssetFromPath(path);
-            string tempStr = null;
+            string suffix = null;
 
             if (path.Contains("."))
             {
                 // The suffix starts after the last dot, so "a.b.png" gives "png". With no dot,
                 // the result is null.
-                int num = path.LastIndexOf('.');
-
-                tempStr = path.Substring(num + 1);
+                suffix = path.Substring(path.LastIndexOf('.') + 1);
             }
 
-            return tempStr;
+            return suffix;
         }
 
         /// <summary>
@@ -1547,9 +1543,8 @@ namespace GameMain
             Dictionary<TechnologyType, TechnologyNode> TechnologySets = Singleton<TechnologySystem>.Instance.TechnologySets;
             Dictionary<TechnologyType, TechnologyNode> NextTechnologySets = Singleton<TechnologySystem>.Instance.NextTechnologySets;
 
-            TechnologyType type = TechnologyType.ProductRatio;
             TechnologyNode node = TechnologySets[TechnologyType.ProductRatio];
-            TechnologyNode nextNode = NextTechnologySets[type];
+            TechnologyNode nextNode = NextTechnologySets[TechnologyType.ProductRatio];
             // Buff is stored in ten-thousandths. A Buff of 12000 gives 1.2, and a Buff of 10000
             // gives 1.0.
             startValue = node.techNodeData.Buff / 10000d;
@@ -1614,8 +1609,7 @@ namespace GameMain
             // BigInteger avoids overflow for large incomes. For example, "1500" for 60 seconds
             // gives "90000". Text that is not a whole number makes Parse throw.
             BigInteger bigInteger = BigInteger.Parse(icome);
-            BigInteger bigInteger1 = new BigInteger(time);
-            bigInteger = bigInteger * bigInteger1;
+            bigInteger = bigInteger * time;
             return bigInteger.ToString();
         }
 
