@@ -985,20 +985,20 @@ namespace GameMain
                 // only, and only outside the boss scene.
                 if (!BeginEnterBossBattleScene && Application.isEditor)
                 {
-                    if ( Input.GetKeyDown(KeyCode.Alpha1) && Application.isEditor)
+                    if (Input.GetKeyDown(KeyCode.Alpha1))
                     {
                         BeginEnterBossBattleScene = true;
                         PlayerController.CurrentPlayType = PlayType.One;
                         EnterBossBattleScene(BossType.One);
                     }
 
-                    if ( Input.GetKeyDown(KeyCode.Alpha2) && Application.isEditor)
+                    if (Input.GetKeyDown(KeyCode.Alpha2))
                     {
                         BeginEnterBossBattleScene = true;
                         PlayerController.CurrentPlayType = Random.value > 0.5f ? PlayType.One : PlayType.Two;
                         EnterBossBattleScene(BossType.Two);
                     }
-                    if ( Input.GetKeyDown(KeyCode.Alpha3) && Application.isEditor)
+                    if (Input.GetKeyDown(KeyCode.Alpha3))
                     {
                         BeginEnterBossBattleScene = true;
                         PlayerController.CurrentPlayType = PlayType.Two;
@@ -1012,7 +1012,7 @@ namespace GameMain
                 // when it is open.
                 if (Input.GetKeyDown(KeyCode.Space))
                 {
-                    if (AppraisUIForm.Instance == null || (AppraisUIForm.Instance != null && !AppraisUIForm.Instance.isActiveAndEnabled))
+                    if (AppraisUIForm.Instance == null || !AppraisUIForm.Instance.isActiveAndEnabled)
                     {
                         AppraisUIForm.OpenThisUIForm();
                         Debug.LogError("打开");
