@@ -353,7 +353,7 @@ public class BaseViewUIForm : BaseUIForm
                 // player's current level or 1.
                 if (newPos.Value.y - oldPos.Value.y > Screen.height / 10)
                 {
-                    if (m_index < 4)
+                    if (m_index < BaseSystem.MaxBaseLevel)
                     {
                         m_index += 1;
                         BottomMove();
@@ -426,7 +426,7 @@ public class BaseViewUIForm : BaseUIForm
     {
         if (upgradeBtn.isActiveAndEnabled)
             return;
-        if (m_index == 4)
+        if (m_index == BaseSystem.MaxBaseLevel)
             return;
         m_index += 1;
         BottomMove();
@@ -440,7 +440,7 @@ public class BaseViewUIForm : BaseUIForm
     void Ad()
     {
         // Takes 30 seconds off the base_up_time timer.
-        TimerCtrl.Instance.AddTimer("base_up_time", -30);
+        TimerCtrl.Instance.AddTimer(BaseSystem.BaseUpTimer, -30);
     }
 
     public void DelayPlaySound()
@@ -615,10 +615,10 @@ public class BaseViewUIForm : BaseUIForm
                 int x = value.techNodeData.Level;
                 // The buff table is one flat list of 21 rows per technology; row x + 21*i is
                 // level x of technology i, so level 3 of technology 1 reads row 24.
-                skill[i].text = ((TechnologySystem.Instance.TechDataConfigInfo[x + 21 * i].Buff) / 100).ToString() + "%" + (value.techNodeData.Level == 20 ? "%" : "");
+                skill[i].text = ((TechnologySystem.Instance.TechDataConfigInfo[x + 21 * i].Buff) / 100).ToString() + "%" + (value.techNodeData.Level == TechnologySystem.MaxLevel ? "%" : "");
             }
 
-            if (value.techNodeData.Level < 20)
+            if (value.techNodeData.Level < TechnologySystem.MaxLevel)
             {
                 // value1 is the next level's node, so this buff text is the one the upgrade gives.
                 m_txtBuffs1[i].text = ((value1.techNodeData.Buff) / 100f).ToString("0") + "%";
@@ -708,7 +708,7 @@ public class BaseViewUIForm : BaseUIForm
             // Below base level 4 the skill panel is swapped for the base upgrade button; at level
             // 4 the panel stays and the button stays hidden, since level 4 is the top the swipe
             // and Bottom logic allow.
-            if (BaseSystem.Instance.baseSysData.BaseLevel < 4)
+            if (BaseSystem.Instance.baseSysData.BaseLevel < BaseSystem.MaxBaseLevel)
             {
                 upLock.SetActive(false);
                 this.upgradeBtn.gameObject.SetActive(true);
@@ -730,7 +730,7 @@ public class BaseViewUIForm : BaseUIForm
         if (flag)
         {
             skillView.SetActive(true);
-            if (BaseSystem.Instance.currentBaseLv == 4)
+            if (BaseSystem.Instance.currentBaseLv == BaseSystem.MaxBaseLevel)
             {
                 m_goDown?.SetActive(false);
             }
@@ -793,7 +793,7 @@ public class BaseViewUIForm : BaseUIForm
         BaseLvUIForm.Current?.UpdateUIForm(m_index - 1);
         // The down arrow hides at the top level 4, and the up arrow hides on the owned level,
         // matching the limits in Update and Bottom.
-        m_goDown?.SetActive(m_index != 4);
+        m_goDown?.SetActive(m_index != BaseSystem.MaxBaseLevel);
         m_goTop?.SetActive(m_index != BaseSystem.Instance.currentBaseLv);
 
         for (int i = 0; i < m_goUnlockBaseTip.Length; i++)
@@ -896,7 +896,7 @@ public class BaseViewUIForm : BaseUIForm
         Debug.LogFormat("显示飞船等级：{0}", m_index);
 
         //m_index代表显示的基地等级，据此隐藏或显示航天器
-        if (m_index <= 4)
+        if (m_index <= BaseSystem.MaxBaseLevel)
         {
             for (int i = 0; i < AirShips.Count; i++)
             {
