@@ -31,7 +31,7 @@ public class AppraisUIForm : BaseUIForm
 
     void OnClickedAppraiseButton()
     {
-        GameEntry.OtherData.ExcuteAppStroeAppraise();
+        GameEntry.OtherData.ExcuteAppStoreAppraise();
         GameEntry.OtherData.HasStoreAppraise = true;
         CloseUIForm();
     }

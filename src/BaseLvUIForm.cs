@@ -26,7 +26,7 @@ public class BaseLvUIForm : PanelUIForm<BaseLvUIForm>
         m_txtTime.text = GameEntry.OtherData.GetHMSTime(data.UpgradeTime);
     }
 
-    public void Cloce()
+    public void Close()
     {
         CloseUIForm();
     }

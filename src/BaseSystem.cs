@@ -141,7 +141,7 @@ public class BaseSystem : Singleton<BaseSystem>
         {
             return;
         }
-        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, "-" + cost);
+        ArchiveManager.Coin = CalculatorUtil.Addition(ArchiveManager.Coin, "-" + cost);
         PlayerPrefs.SetInt("TechLv" + index, ++currentTechnologiesLevel[index]);
         TechnologySystem.Instance.UpdateNextLevelTechnologySysConfiguration();
         BaseViewUIForm.Current?.ShowUpgradeEffect(index);
@@ -162,7 +162,7 @@ public class BaseSystem : Singleton<BaseSystem>
         {
             return;
         }
-        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, "-" + cost);
+        ArchiveManager.Coin = CalculatorUtil.Addition(ArchiveManager.Coin, "-" + cost);
         MainUIForm.Current?.UpdateMoney();
         GameEntry.OtherData.TotalBaseUpgradeTime = baseSysData.UpgradeTime;
         StartBaseUpgradeTimer(baseSysData.UpgradeTime);
@@ -173,9 +173,9 @@ public class BaseSystem : Singleton<BaseSystem>
     /// </summary>
     public void ResumeBaseUpgrade()
     {
-        if (GameEntry.OtherData.CurretBaseUpgradeTime > 0f)
+        if (GameEntry.OtherData.CurrentBaseUpgradeTime > 0f)
         {
-            StartBaseUpgradeTimer(GameEntry.OtherData.CurretBaseUpgradeTime);
+            StartBaseUpgradeTimer(GameEntry.OtherData.CurrentBaseUpgradeTime);
         }
     }
 
@@ -191,15 +191,15 @@ public class BaseSystem : Singleton<BaseSystem>
     IEnumerator BaseUpgrading()
     {
         OtherFrameWorkDataComponent data = GameEntry.OtherData;
-        while ((data.CurretBaseUpgradeTime = TimerCtrl.Instance.GetTimer(BaseUpTimer)) > 0f)
+        while ((data.CurrentBaseUpgradeTime = TimerCtrl.Instance.GetTimer(BaseUpTimer)) > 0f)
         {
             // After a restart the base view is made only when it is first opened.
             BaseViewUIForm view = BaseViewUIForm.Current;
             if (view != null)
             {
                 view.countDowm.gameObject.SetActive(true);
-                view.bar.localScale = new Vector3(1f - data.CurretBaseUpgradeTime / data.TotalBaseUpgradeTime, 1f, 1f);
-                view.countDowmText.text = data.GetHMSTime(data.CurretBaseUpgradeTime);
+                view.bar.localScale = new Vector3(1f - data.CurrentBaseUpgradeTime / data.TotalBaseUpgradeTime, 1f, 1f);
+                view.countDowmText.text = data.GetHMSTime(data.CurrentBaseUpgradeTime);
             }
             yield return 0;
         }

@@ -78,13 +78,13 @@ public class BaseViewUIForm : BaseUIForm
     int fullCount;
     int zeroBtnId;
     public int cdTime;
-    enum VIewState : int
+    enum ViewState : int
     {
         Skill,
         Landing
     }
 
-    VIewState state;
+    ViewState state;
     public GameObject showShip;
 
     public GameObject m_goTop;
@@ -110,7 +110,7 @@ public class BaseViewUIForm : BaseUIForm
 
         CurrentUIType.UIForm_LucencyType = UIFormLucenyType.ImPenetrable;
 
-        state = VIewState.Skill;
+        state = ViewState.Skill;
 
         // Level 1 is the lowest base level, so there is nothing above it to scroll to.
         if (m_index == 1)
@@ -139,7 +139,7 @@ public class BaseViewUIForm : BaseUIForm
         });
         UtilsUGUI.SetOnClick(rightBtn.gameObject, (go) =>
         {
-            Rigth();
+            Right();
         });
         UtilsUGUI.SetOnClick(adBtn.gameObject, (go) =>
         {
@@ -265,7 +265,7 @@ public class BaseViewUIForm : BaseUIForm
 
         switch (state)
         {
-            case VIewState.Skill:
+            case ViewState.Skill:
                 StartCoroutine(_SetAirship());
                 // When the base upgrade button is up, the skill panel stays hidden and is not
                 // tweened in.
@@ -275,7 +275,7 @@ public class BaseViewUIForm : BaseUIForm
                 }
 
                 break;
-            case VIewState.Landing:
+            case ViewState.Landing:
                 break;
             default:
                 break;
@@ -291,12 +291,12 @@ public class BaseViewUIForm : BaseUIForm
         {
             m_goEffects[i].SetActive(false);
         }
-        // Effects are turned off and then started again by name, so StopCoroutine("ShowEffect2")
+        // Effects are turned off and then started again by name, so StopCoroutine("ShowEffect")
         // can find it.
-        StartCoroutine("ShowEffect2", m_goEffects[index]);
+        StartCoroutine("ShowEffect", m_goEffects[index]);
     }
 
-    IEnumerator ShowEffect2(GameObject go)
+    IEnumerator ShowEffect(GameObject go)
     {
         go.SetActive(false);
         // One frame off before switching on again restarts a particle effect that is already
@@ -431,7 +431,7 @@ public class BaseViewUIForm : BaseUIForm
         m_index += 1;
         BottomMove();
     }
-    void Rigth()
+    void Right()
     {
         Debug.Log("详情");
         OpenUIForm("BaseLvUIForm");
@@ -504,36 +504,36 @@ public class BaseViewUIForm : BaseUIForm
     /// </summary>
     void LateUpdate()
     {
-        Dictionary<TechnologyType, TechnologyNode> currentTechnologystempPropertyValue = TechnologySystem.Instance.TechnologySets;
-        Dictionary<TechnologyType, TechnologyNode> nextTechnologystempPropertyValue = TechnologySystem.Instance.NextTechnologySets;
+        Dictionary<TechnologyType, TechnologyNode> currentTechnologies = TechnologySystem.Instance.TechnologySets;
+        Dictionary<TechnologyType, TechnologyNode> nextTechnologies = TechnologySystem.Instance.NextTechnologySets;
 
-        for (int i = 0; i < currentTechnologystempPropertyValue.Count; i++)
+        for (int i = 0; i < currentTechnologies.Count; i++)
         {
             // Keys are taken as TechnologyType values 1, 2 and 3 for rows 0, 1 and 2, so the
             // dictionary must hold exactly those keys and the UI lists must hold at least that
             // many entries.
             TechnologyType key = (TechnologyType)(i + 1);
-            TechnologyNode value = currentTechnologystempPropertyValue[key];
-            TechnologyNode value1 = nextTechnologystempPropertyValue[key];
-            double d = value1.techNodeData.Consume;
+            TechnologyNode value = currentTechnologies[key];
+            TechnologyNode nextValue = nextTechnologies[key];
+            double consume = nextValue.techNodeData.Consume;
             if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill0) != 0 &&
                 i == 0)
             {
                 // Only one halving applies per row, because each flag is tested together with its
                 // own index; the cost string is then built from the halved amount.
-                d = d * 0.5f;
+                consume = consume * 0.5f;
             }
             else if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill1) != 0 &&
                     i == 1)
             {
-                d = d * 0.5f;
+                consume = consume * 0.5f;
             }
             else if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill2) != 0 &&
                     i == 2)
             {
-                d = d * 0.5f;
+                consume = consume * 0.5f;
             }
-            string money = Unit2String.UnitToString(d, Unit2String.UType(value1.techNodeData.IncomeUnit));
+            string money = Unit2String.UnitToString(consume, Unit2String.UType(nextValue.techNodeData.IncomeUnit));
 
             bool canUpgrade = GameMain.GameEntry.OtherData.CompareCoin(money);
 
@@ -566,19 +566,19 @@ public class BaseViewUIForm : BaseUIForm
         // does not protect the TechnologySets access below.
         TechnologySystem.Instance?.UpdateNextLevelTechnologySysConfiguration();
 
-        Dictionary<TechnologyType, TechnologyNode> currentTechnologystempPropertyValue = TechnologySystem.Instance.TechnologySets;
-        Dictionary<TechnologyType, TechnologyNode> nextTechnologystempPropertyValue = TechnologySystem.Instance.NextTechnologySets;
+        Dictionary<TechnologyType, TechnologyNode> currentTechnologies = TechnologySystem.Instance.TechnologySets;
+        Dictionary<TechnologyType, TechnologyNode> nextTechnologies = TechnologySystem.Instance.NextTechnologySets;
 
-        for (int i = 0; i < currentTechnologystempPropertyValue.Count; i++)
+        for (int i = 0; i < currentTechnologies.Count; i++)
         {
             TechnologyType key = (TechnologyType)(i + 1);
-            TechnologyNode value = currentTechnologystempPropertyValue[key];
-            TechnologyNode value1 = nextTechnologystempPropertyValue[key];
-            double d = value1.techNodeData.Consume;
+            TechnologyNode value = currentTechnologies[key];
+            TechnologyNode nextValue = nextTechnologies[key];
+            double consume = nextValue.techNodeData.Consume;
             if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill0) != 0 &&
                 i == 0)
             {
-                d = d * 0.5f;
+                consume = consume * 0.5f;
                 if (BaseAdmobController.Instance != null)
                 {
                     BaseAdmobController.Instance.m_goDiscounts[0].SetActive(true);
@@ -587,7 +587,7 @@ public class BaseViewUIForm : BaseUIForm
             else if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill1) != 0 &&
                     i == 1)
             {
-                d = d * 0.5f;
+                consume = consume * 0.5f;
                 if (BaseAdmobController.Instance != null)
                 {
                     BaseAdmobController.Instance.m_goDiscounts[1].SetActive(true);
@@ -596,13 +596,13 @@ public class BaseViewUIForm : BaseUIForm
             else if ((GameMain.OtherFrameWorkDataComponent.BaseUpgradeAdmobType & BaseUpgradeAdmob.Skill2) != 0 &&
                     i == 2)
             {
-                d = d * 0.5f;
+                consume = consume * 0.5f;
                 if (BaseAdmobController.Instance != null)
                 {
                     BaseAdmobController.Instance.m_goDiscounts[2].SetActive(true);
                 }
             }
-            string money = Unit2String.UnitToString(d, Unit2String.UType(value1.techNodeData.IncomeUnit));
+            string money = Unit2String.UnitToString(consume, Unit2String.UType(nextValue.techNodeData.IncomeUnit));
 
             names[i].text = value.techNodeData.Level.ToString();
             m_goArrows[i].SetActive(true);
@@ -620,8 +620,9 @@ public class BaseViewUIForm : BaseUIForm
 
             if (value.techNodeData.Level < TechnologySystem.MaxLevel)
             {
-                // value1 is the next level's node, so this buff text is the one the upgrade gives.
-                m_txtBuffs1[i].text = ((value1.techNodeData.Buff) / 100f).ToString("0") + "%";
+                // nextValue is the next level's node, so this buff text is the one the upgrade
+                // gives.
+                m_txtBuffs1[i].text = ((nextValue.techNodeData.Buff) / 100f).ToString("0") + "%";
             }
             else
             {
@@ -657,9 +658,9 @@ public class BaseViewUIForm : BaseUIForm
     {
         //一开始三个科技的数量
         Debug.Log("升级基地后更新科技读条");
-        var NumTechnologyKeyTemp = TechnologySystem.Instance.TechnologySets.Keys.Count;
+        var technologyCount = TechnologySystem.Instance.TechnologySets.Keys.Count;
         m_index = BaseSystem.Instance.currentBaseLv;
-        for (int i = 0; i < NumTechnologyKeyTemp; i++)
+        for (int i = 0; i < technologyCount; i++)
         {
             // After a base upgrade the cap moves, so bars and buttons are rebuilt and fullCount
             // restarts from zero.
@@ -761,7 +762,7 @@ public class BaseViewUIForm : BaseUIForm
 
         switch (state)
         {
-            case VIewState.Skill:
+            case ViewState.Skill:
                 lockLvTips.DOScale(0, .25f);
                 SetAirship(() => {
                     SkillViewTween(m_index == BaseSystem.Instance.currentBaseLv);
@@ -771,7 +772,7 @@ public class BaseViewUIForm : BaseUIForm
                     }
                 });
                 break;
-            case VIewState.Landing:
+            case ViewState.Landing:
                 lockLvTips.DOScale(0, .25f);
                 SetAirship(() => {
                     if (lockLvTips.gameObject.activeSelf)
@@ -805,7 +806,7 @@ public class BaseViewUIForm : BaseUIForm
         {
             if (BaseLvUIForm.Current != null && BaseLvUIForm.Current.isActiveAndEnabled)
             {
-                BaseLvUIForm.Current?.Cloce();
+                BaseLvUIForm.Current?.Close();
             }
 
             m_goBaselv.SetActive(false);
@@ -819,7 +820,7 @@ public class BaseViewUIForm : BaseUIForm
 
         switch (state)
         {
-            case VIewState.Skill:
+            case ViewState.Skill:
                 // The skill panel slides in only when the previewed level is the owned one, and
                 // slides out for locked previews.
                 SkillViewTween(m_index == BaseSystem.Instance.currentBaseLv);
@@ -827,7 +828,7 @@ public class BaseViewUIForm : BaseUIForm
                     OnTriggerLvTips();
                 });
                 break;
-            case VIewState.Landing:
+            case ViewState.Landing:
                 break;
             default:
                 break;
@@ -866,17 +867,17 @@ public class BaseViewUIForm : BaseUIForm
         for (int i = 0; i < 4; i++)
         {
 
-            var airshipstring = $"airship_00{i + 1}";
-            if (GameMain.GameEntry.OtherData[airshipstring] != null)
+            var airshipName = $"airship_00{i + 1}";
+            if (GameMain.GameEntry.OtherData[airshipName] != null)
             {
-                GameObject f_goObject = Instantiate(GameMain.GameEntry.OtherData[airshipstring] as GameObject);
-                f_goObject.transform.SetParent(showShip.transform.parent);
-                f_goObject.transform.localPosition = Vector3.up * 2;
-                f_goObject.transform.localRotation = Quaternion.identity;
+                GameObject airship = Instantiate(GameMain.GameEntry.OtherData[airshipName] as GameObject);
+                airship.transform.SetParent(showShip.transform.parent);
+                airship.transform.localPosition = Vector3.up * 2;
+                airship.transform.localRotation = Quaternion.identity;
                 // Put on the UI layer so the 3D UI camera behind the RawImage renders the ships.
-                f_goObject.layer = LayerMask.NameToLayer("UI");
-                AirShips.Add(f_goObject);
-                f_goObject.SetActive(false);
+                airship.layer = LayerMask.NameToLayer("UI");
+                AirShips.Add(airship);
+                airship.SetActive(false);
             }
         }
     }
@@ -904,10 +905,10 @@ public class BaseViewUIForm : BaseUIForm
                 // saved scale, which assumes its scale was not caught mid-tween.
                 if (i + 1 == m_index)
                 {
-                    Vector3 var = AirShips[i].transform.localScale;
+                    Vector3 scale = AirShips[i].transform.localScale;
                     AirShips[i].transform.localScale = Vector3.zero;
                     AirShips[i].SetActive(true);
-                    Tween _tween = AirShips[i].transform.DOScale(var, 0.25f);
+                    Tween _tween = AirShips[i].transform.DOScale(scale, 0.25f);
                     _tween.OnComplete(() => {
                         _tween.Kill();
                     });

@@ -8,7 +8,7 @@ public static class CalculatorUtil
     /// <summary>
     /// a + b; a minus sign on b takes it off.
     /// </summary>
-    public static string Addtion(string a, string b)
+    public static string Addition(string a, string b)
     {
         return (BigInteger.Parse(a) + BigInteger.Parse(b)).ToString();
     }

@@ -47,7 +47,7 @@ public class LocalPushComponent :GameFrameworkComponent
         // money is three hours of rev.
         for (int i = 0; i < 10800; i++)
         {
-            money = CalculatorUtil.Addtion(money, MainUIForm.Current.rev);
+            money = CalculatorUtil.Addition(money, MainUIForm.Current.rev);
         }
         int index = 1;
         // Index runs 1 to 24, so reminders go out every 3 hours up to 72 hours ahead. Ids are 1 to
@@ -69,12 +69,12 @@ public class LocalPushComponent :GameFrameworkComponent
                 for (int j = 0; j < index; j++)
                 {
       
-                    allMoney = CalculatorUtil.Addtion(allMoney, money);
+                    allMoney = CalculatorUtil.Addition(allMoney, money);
                 }
         
-                string unit2String = Unit2String.StringToUnit(allMoney, false);
+                string profit = Unit2String.StringToUnit(allMoney, false);
                 message = string.Format(message, 3*index);
-                title = string.Format(title, unit2String);
+                title = string.Format(title, profit);
                 Debug.Log("注册推送:"+message+":"+title);
 
                 LocalNotification.SendNotification(index,(10800000*index), message, title, new Color32(0xff, 0x44, 0x44, 255), true, true, true, "", null, "default", new LocalNotification.Action[0]);

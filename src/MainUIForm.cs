@@ -58,13 +58,13 @@ public class MainUIForm : PanelUIForm<MainUIForm>
         m_txtIncome.text = Unit2String.StringToUnit(rev) + "/s";
     }
 
-    public void ShowBossCommingTip()
+    public void ShowBossComingTip()
     {
-        StopCoroutine("BossCommingTip");
-        StartCoroutine("BossCommingTip");
+        StopCoroutine("BossComingTip");
+        StartCoroutine("BossComingTip");
     }
 
-    IEnumerator BossCommingTip()
+    IEnumerator BossComingTip()
     {
         m_goBossTip.SetActive(true);
         yield return new WaitForSeconds(3f);

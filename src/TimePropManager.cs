@@ -21,7 +21,7 @@ public class TimePropManager : MonoBehaviour
         string income = GameEntry.OtherData.GetTimeIncome(MainUIForm.Current.rev, seconds);
         if (addToCoin)
         {
-            ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, income);
+            ArchiveManager.Coin = CalculatorUtil.Addition(ArchiveManager.Coin, income);
         }
         return income;
     }

@@ -288,20 +288,20 @@ public class UFOUIForm : BaseUIForm
                 {
                     case 0:
                         // Coins worth 4 hours of timed income, which is 14400 seconds.
-                        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(4 * 60 * 60, false));
+                        ArchiveManager.Coin = CalculatorUtil.Addition(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(4 * 60 * 60, false));
                         GetAnimationManager.instance.GetCoinAnimation();
                         break;
                     case 1:
                         // 5 minutes of timed income.
-                        ArchiveManager.Coin = CalculatorUtil.Addtion(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(5 * 60, false));
+                        ArchiveManager.Coin = CalculatorUtil.Addition(ArchiveManager.Coin, TimePropManager.Instance.TimePropIncome(5 * 60, false));
                         GetAnimationManager.instance.GetCoinAnimation();
                         break;
                     case 2:
                         // props[0] and props[1] supply the boost lengths for speed and income.
-                        GameEntry.OtherData.AddX2SpeedeCountDonwTime(GameControl.Instance.props[0].time);
+                        GameEntry.OtherData.AddX2SpeedCountDownTime(GameControl.Instance.props[0].time);
                         break;
                     case 3:
-                        GameEntry.OtherData.AddX3IncomeCountDonwTime(GameControl.Instance.props[1].time);
+                        GameEntry.OtherData.AddX3IncomeCountDownTime(GameControl.Instance.props[1].time);
                         break;
                     case 4:
                         ArchiveManager.Diamonds += 15;

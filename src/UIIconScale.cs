@@ -7,10 +7,10 @@ using UnityEngine;
 public class UIIconScale : MonoBehaviour
 {
     public float m_speed = 0.5f;
-    bool m_value;
+    bool m_growing;
     void Update()
     {
-        if (m_value)
+        if (m_growing)
         {
             if (transform.localScale.x < 1.2f)
             {
@@ -20,7 +20,7 @@ public class UIIconScale : MonoBehaviour
             }
             else
             {
-                m_value = false;
+                m_growing = false;
             }
         }
         else
@@ -31,7 +31,7 @@ public class UIIconScale : MonoBehaviour
             }
             else
             {
-                m_value = true;
+                m_growing = true;
             }
         }
 

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class UnlockManager
 {
-    static bool Num(int id)
+    static bool IsUnlocked(int id)
     {
         // Type 0 compares against the highest car level; any other type compares against the
         // current base level.
-        int lastNum = GameControl.Instance.unlockInfos[id].type == 0 ? ArchiveManager.CarCurrentMaxLv : Singleton<BaseSystem>.Instance.currentBaseLv;
+        int currentLv = GameControl.Instance.unlockInfos[id].type == 0 ? ArchiveManager.CarCurrentMaxLv : Singleton<BaseSystem>.Instance.currentBaseLv;
         // Unlocked when the current level is at least the required level; equal counts as
         // unlocked.
-        if (GameControl.Instance.unlockInfos[id].lv <= lastNum)
+        if (GameControl.Instance.unlockInfos[id].lv <= currentLv)
         {
             return true;
         }
@@ -25,76 +25,76 @@ public class UnlockManager
 
     public static bool Interstitial()
     {
-        return Num(0);
+        return IsUnlocked(0);
     }
 
     public static bool TimingRewards()
     {
-        return Num(1);
+        return IsUnlocked(1);
     }
 
     public static bool Rank()
     {
-        return Num(2);
+        return IsUnlocked(2);
     }
 
     public static bool Task()
     {
-        return Num(3);
+        return IsUnlocked(3);
     }
 
     public static bool Turntable()
     {
-        return Num(4);
+        return IsUnlocked(4);
     }
 
     public static bool TimeProp()
     {
-        return Num(5);
+        return IsUnlocked(5);
     }
 
     public static bool RareBox()
     {
-        return Num(6);
+        return IsUnlocked(6);
     }
 
     public static bool UFO()
     {
-        return Num(7);
+        return IsUnlocked(7);
     }
 
     public static bool VIP()
     {
-        return Num(8);
+        return IsUnlocked(8);
     }
 
     public static bool ShopViewFreeUp()
     {
-        return Num(9);
+        return IsUnlocked(9);
     }
 
     public static bool ShopViewFreeBuy()
     {
-        return Num(10);
+        return IsUnlocked(10);
     }
 
     public static bool Boss()
     {
-        return Num(11);
+        return IsUnlocked(11);
     }
 
     public static bool SuperMines()
     {
-        return Num(12);
+        return IsUnlocked(12);
     }
 
     public static bool Prop()
     {
-        return Num(13);
+        return IsUnlocked(13);
     }
 
     public static bool Science()
     {
-        return Num(14);
+        return IsUnlocked(14);
     }
 }

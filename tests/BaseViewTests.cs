@@ -88,7 +88,7 @@ public class BaseViewTests : GameTest
         Run("click upgradeBtn", "wait 54");
         Assert.Equal("10000", ArchiveManager.Coin);
         Assert.Equal(2, BaseSystem.Instance.currentBaseLv);
-        Assert.Equal(0f, Data.CurretBaseUpgradeTime);
+        Assert.Equal(0f, Data.CurrentBaseUpgradeTime);
     }
 
     [Fact]

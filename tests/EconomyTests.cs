@@ -134,6 +134,6 @@ public class EconomyTests : GameTest
         Assert.Equal("999", Unit2String.StringToUnit("999"));
         Assert.Equal("12.34aa", Unit2String.StringToUnit("12345" + new string('0', 12)));
         Assert.Equal("1.00ab", Unit2String.StringToUnit("1" + new string('0', 18)));
-        Assert.Equal("100000000000000000001", CalculatorUtil.Addtion("99999999999999999999", "2"));
+        Assert.Equal("100000000000000000001", CalculatorUtil.Addition("99999999999999999999", "2"));
     }
 }

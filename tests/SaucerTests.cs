@@ -121,8 +121,8 @@ public class SaucerTests : GameTest
     public void IncomeBoostTriplesRevUntilItsTimeRunsOut()
     {
         Start("{\"CarCurrentMaxLv\": 8}");
-        Data.AddX3IncomeCountDonwTime(10);
-        Data.AddX3IncomeCountDonwTime(5);
+        Data.AddX3IncomeCountDownTime(10);
+        Data.AddX3IncomeCountDownTime(5);
         Assert.Equal(15f, Data.DoubleIncomeTotalCountDownTime);
         Assert.True(Data.ThreeIncome);
         Assert.Equal("9150", MainUIForm.Current.rev);
@@ -139,7 +139,7 @@ public class SaucerTests : GameTest
     public void SpeedBoostRunsItsTimeAndTurntableTimeWaitsUntilStarted()
     {
         Start();
-        Data.AddX2SpeedeCountDonwTime(10);
+        Data.AddX2SpeedCountDownTime(10);
         Assert.True(Data.DoubleSpeed);
         Assert.False(Data.DoubleSpeedTimeEnd);
         Assert.Equal(1, Data.SpeedPropCount);

@@ -222,7 +222,7 @@ namespace GameMain
         /// <summary>
         /// 当前升级时间
         /// </summary>
-        public float CurretBaseUpgradeTime
+        public float CurrentBaseUpgradeTime
         {
             set
             {
@@ -677,7 +677,7 @@ namespace GameMain
         /// <summary>
         /// 开启X2计时器
         /// </summary>
-        public void AddX2SpeedeCountDonwTime(float time)
+        public void AddX2SpeedCountDownTime(float time)
         {
             // Extra time is added onto whatever is left. For example, 30 s left plus 60 s gives 90
             // s, and the total is set to that same 90 s.
@@ -732,7 +732,7 @@ namespace GameMain
         /// <summary>
         /// 开启X3计时器
         /// </summary>
-        public void AddX3IncomeCountDonwTime(float time)
+        public void AddX3IncomeCountDownTime(float time)
         {
             this.DoubleIncomeCountDownTime += time;
 
@@ -1118,7 +1118,7 @@ namespace GameMain
                     break;
             }
             // The tip is shown for every type, including None, even though None loads no scene.
-            MainUIForm.Current.ShowBossCommingTip();
+            MainUIForm.Current.ShowBossComingTip();
         }
 
 
@@ -1476,61 +1476,61 @@ namespace GameMain
         /// <returns></returns>
         public string GetHMSTime(float second)
         {
-            string hour = "00";
-            string minute = "00";
-            string second_ = "00";
+            string hourText = "00";
+            string minuteText = "00";
+            string secondText = "00";
 
-            int hour_ = 0;
-            int minute_ = 0;
-            int second__ = 0;
+            int hours = 0;
+            int minutes = 0;
+            int seconds = 0;
 
             if (second >= 3600)
             {
                 // Whole units are cut off, not rounded. For example, 3725.9 becomes 1 h, 2 min, 5
                 // s, shown as "01:02:05".
-                hour_ = (int)(second / 60f / 60f);
-                if (hour_ * 60 * 60 < second)
+                hours = (int)(second / 60f / 60f);
+                if (hours * 60 * 60 < second)
                 {
-                    minute_ = (int)((second - hour_ * 60f * 60f) / 60f);
-                    if (minute_ * 60 + hour_ * 60 * 60 < second)
+                    minutes = (int)((second - hours * 60f * 60f) / 60f);
+                    if (minutes * 60 + hours * 60 * 60 < second)
                     {
-                        second__ = (int)(second - (minute_ * 60 + hour_ * 60 * 60));
+                        seconds = (int)(second - (minutes * 60 + hours * 60 * 60));
                     }
                 }
             }
             else if (second >= 60)
             {
-                minute_ = (int)(second / 60);
-                if (minute_ * 60 < second)
+                minutes = (int)(second / 60);
+                if (minutes * 60 < second)
                 {
-                    second__ = (int)(second - minute_ * 60);
+                    seconds = (int)(second - minutes * 60);
                 }
 
             }
             else
             {
                 // Below one minute, only seconds are filled. For example, 59.9 gives "00:00:59".
-                second__ = (int)(second);
+                seconds = (int)(second);
             }
 
-            hour = hour_.ToString("0");
-            minute = minute_.ToString("0");
-            second_ = second__.ToString("0");
+            hourText = hours.ToString("0");
+            minuteText = minutes.ToString("0");
+            secondText = seconds.ToString("0");
 
             // Units below 10 get a leading zero. Hours of 100 or more show three digits.
-            if (hour_ < 10)
+            if (hours < 10)
             {
-                hour = "0" + hour;
+                hourText = "0" + hourText;
             }
-            if (minute_ < 10)
+            if (minutes < 10)
             {
-                minute = "0" + minute;
+                minuteText = "0" + minuteText;
             }
-            if (second__ < 10)
+            if (seconds < 10)
             {
-                second_ = "0" + second_;
+                secondText = "0" + secondText;
             }
-            return hour + ":" + minute + ":" + second_;
+            return hourText + ":" + minuteText + ":" + secondText;
         }
 
         /// <summary>
@@ -1601,14 +1601,14 @@ namespace GameMain
         /// <summary>
         /// 计算指定时间的矿车收益
         /// </summary>
-        /// <param name="icome"></param>
+        /// <param name="income"></param>
         /// <param name="time"></param>
         /// <returns></returns>
-        public string GetTimeIncome(string icome, int time)
+        public string GetTimeIncome(string income, int time)
         {
             // BigInteger avoids overflow for large incomes. For example, "1500" for 60 seconds
             // gives "90000". Text that is not a whole number makes Parse throw.
-            BigInteger bigInteger = BigInteger.Parse(icome);
+            BigInteger bigInteger = BigInteger.Parse(income);
             bigInteger = bigInteger * time;
             return bigInteger.ToString();
         }
@@ -1621,7 +1621,7 @@ namespace GameMain
         {
             // CarCurrentMaxLv is 1-based, so level 1 reads cars[0]. A level of 0 would fall
             // outside the array.
-            return CalculatorUtil.Addtion("0", Unit2String.UnitToString(GameControl.Instance.cars[ArchiveManager.CarCurrentMaxLv - 1].Income, Unit2String.UType(GameControl.Instance.cars[ArchiveManager.CarCurrentMaxLv - 1].IncomeUnit)));
+            return CalculatorUtil.Addition("0", Unit2String.UnitToString(GameControl.Instance.cars[ArchiveManager.CarCurrentMaxLv - 1].Income, Unit2String.UType(GameControl.Instance.cars[ArchiveManager.CarCurrentMaxLv - 1].IncomeUnit)));
         }
 
         private void OnGUI()
@@ -1632,12 +1632,12 @@ namespace GameMain
         /// <summary>
         /// 执行打开应用商店商店评分
         /// </summary>
-        public void ExcuteAppStroeAppraise()
+        public void ExcuteAppStoreAppraise()
         {
             // The store intent needs the Android Java bridge, so the editor is skipped.
             if (!Application.isEditor)
             {
-                openAPPinMarket(Application.identifier);
+                OpenAppInMarket(Application.identifier);
             }
         }
 
@@ -1645,7 +1645,7 @@ namespace GameMain
         /// 打开GP市场
         /// </summary>
         /// <param name="appid"></param>
-        private void openAPPinMarket(string appid)
+        private void OpenAppInMarket(string appid)
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
@@ -1691,16 +1691,16 @@ namespace GameMain
             using AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
 
             //得到应用列表
-            using AndroidJavaObject appLiset = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
+            using AndroidJavaObject appList = packageManager.Call<AndroidJavaObject>("getInstalledPackages", 0);
 
             //获得已安装应用的数量
-            int count = appLiset.Call<int>("size");
+            int count = appList.Call<int>("size");
 
             // This is a linear scan of every installed package, matched by exact package name.
             for (int i = 0; i < count; i++)
             {
                 // 逐条判断
-                using AndroidJavaObject app = appLiset.Call<AndroidJavaObject>("get", i);
+                using AndroidJavaObject app = appList.Call<AndroidJavaObject>("get", i);
                 string appInfo = app.Get<string>("packageName");
                 if (appInfo.CompareTo(pageName) == 0)
                 {
